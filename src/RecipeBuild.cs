@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+/// <summary>
+/// Shows the recipe in the slot named by registry.lastRecipeSlot: its ingredient and attribute
+/// icons, percentage stats, mana and cost, refreshed every frame.
+/// </summary>
+public class RecipeBuild : MonoBehaviour {
+
+    public GameObject ingredients;
+    public GameObject attributes;
+    public GameObject stats;
+    public GameObject cost;
+
+    public GameObject ingredientObject;
+    public GameObject attributeObject;
+
+    private List<int> lIngredients;
+    private List<int> lAttributes;
+
+    void Awake()
+    {
+        lIngredients = new List<int>();
+        lAttributes = new List<int>();
+    }
+
+	void Update () {
+        List<int> lhs;
+
+        // The check is by reference, and lIngredients is a separate list that only receives
+        // copies, so it never equals the recipe's list and the icons are destroyed and rebuilt
+        // every frame.
+        lhs = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].ingredients;
+        if (lhs != lIngredients)
+        {
+            foreach (Transform child in ingredients.transform)
+            {
+                // Destroy takes effect at the end of the frame, so old and new children exist
+                // together until then.
+                Destroy(child.gameObject);
+            }
+
+            for (int i = 0; i < lhs.Count; i++)
+            {
+                GameObject opt = Instantiate(ingredientObject, ingredients.transform) as GameObject;
+                opt.GetComponent<IngredientOptionSmall>().SetOwner(ingredients);
+                opt.GetComponent<IngredientOptionSmall>().SetIngredient(lhs[i]);
+                opt.GetComponent<IngredientOptionSmall>().SetPosition(i);
+            }
+
+            lIngredients.Clear();
+            for (int i = 0; i < lhs.Count; i++)
+                lIngredients.Add(lhs[i]);
+        }
+
+        lhs = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].attributes;
+        if (lhs != lAttributes)
+        {
+            foreach (Transform child in attributes.transform)
+            {
+                Destroy(child.gameObject);
+            }
+
+            for (int i = 0; i < lhs.Count; i++)
+            {
+                GameObject opt = Instantiate(attributeObject, attributes.transform) as GameObject;
+                opt.GetComponent<AttributeOption>().SetOwner(attributes);
+                opt.GetComponent<AttributeOption>().SetAttribute(lhs[i]);
+                opt.GetComponent<AttributeOption>().SetPosition(i);
+            }
+
+            // The attribute copy goes into lIngredients while lAttributes stays empty.
+            lIngredients.Clear();
+            for (int i = 0; i < lhs.Count; i++)
+                lIngredients.Add(lhs[i]);
+        }
+
+        string str = string.Empty;
+        // One line per value from GetValues, then "left of total" mana, e.g. "60%" lines followed
+        // by "2 of 4".
+        List<int> lst = GetRecipe().GetValues();
+        for (int i = 0; i < lst.Count; i++)
+            str += lst[i] + "%\n";
+
+        str += GetRecipe().ManaLeft() + " of " + GetRecipe().ManaTotal();
+        stats.GetComponent<Text>().text = str;
+        cost.GetComponent<Text>().text = GetRecipe().Cost() + "G";
+	}
+
+    public d_Recipe GetRecipe()
+    {
+        return GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot];
+    }
+}

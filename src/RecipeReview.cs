@@ -1,0 +1,90 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+/// <summary>
+/// Same display as RecipeBuild, but for the recipe at registry.recipeToSell, the one being sold.
+/// </summary>
+public class RecipeReview : MonoBehaviour {
+
+    public GameObject ingredients;
+    public GameObject attributes;
+    public GameObject stats;
+    public GameObject cost;
+
+    public GameObject ingredientObject;
+    public GameObject attributeObject;
+
+    private List<int> lIngredients;
+    private List<int> lAttributes;
+
+    void Awake()
+    {
+        lIngredients = new List<int>();
+        lAttributes = new List<int>();
+    }
+
+	void Update () {
+        List<int> lhs;
+
+        lhs = GameC.gc.registry.recipes[GameC.gc.registry.recipeToSell].ingredients;
+        // Reference comparison against a private copy never matches, so this rebuild runs every
+        // frame.
+        if (lhs != lIngredients)
+        {
+            foreach (Transform child in ingredients.transform)
+            {
+                Destroy(child.gameObject);
+            }
+
+            for (int i = 0; i < lhs.Count; i++)
+            {
+                GameObject opt = Instantiate(ingredientObject, ingredients.transform) as GameObject;
+                opt.GetComponent<IngredientOptionSmall>().SetOwner(ingredients);
+                opt.GetComponent<IngredientOptionSmall>().SetIngredient(lhs[i]);
+                opt.GetComponent<IngredientOptionSmall>().SetPosition(i);
+            }
+
+            lIngredients.Clear();
+            for (int i = 0; i < lhs.Count; i++)
+                lIngredients.Add(lhs[i]);
+        }
+
+        lhs = GameC.gc.registry.recipes[GameC.gc.registry.recipeToSell].attributes;
+        if (lhs != lAttributes)
+        {
+            foreach (Transform child in attributes.transform)
+            {
+                Destroy(child.gameObject);
+            }
+
+            for (int i = 0; i < lhs.Count; i++)
+            {
+                GameObject opt = Instantiate(attributeObject, attributes.transform) as GameObject;
+                opt.GetComponent<AttributeOption>().SetOwner(attributes);
+                opt.GetComponent<AttributeOption>().SetAttribute(lhs[i]);
+                opt.GetComponent<AttributeOption>().SetPosition(i);
+            }
+
+            // Attributes are copied into lIngredients; lAttributes is never filled.
+            lIngredients.Clear();
+            for (int i = 0; i < lhs.Count; i++)
+                lIngredients.Add(lhs[i]);
+        }
+
+        string str = string.Empty;
+        List<int> lst = GetRecipe().GetValues();
+        for (int i = 0; i < lst.Count; i++)
+            str += lst[i] + "%\n";
+
+        str += GetRecipe().ManaLeft() + " of " + GetRecipe().ManaTotal();
+        stats.GetComponent<Text>().text = str;
+        // Cost is shown with a "G" suffix, e.g. "9G".
+        cost.GetComponent<Text>().text = GetRecipe().Cost() + "G";
+	}
+
+    public d_Recipe GetRecipe()
+    {
+        return GameC.gc.registry.recipes[GameC.gc.registry.recipeToSell];
+    }
+}
