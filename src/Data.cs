@@ -37,7 +37,7 @@ public class Data : MonoBehaviour
 	}
 	public string GetSaveDirString()
 	{
-		return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + gameDir + "\\Saves\\";
+		return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/" + gameDir + "/Saves/";
 	}
 	public void CheckDirectories()
 	{
