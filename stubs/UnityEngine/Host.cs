@@ -32,6 +32,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// Takes an object out of the scene: a prefab, which only Instantiate copies.
+		/// </summary>
+		public static GameObject Prefab(GameObject gameObject)
+		{
+			roots.Remove(gameObject);
+			return gameObject;
+		}
+
+		/// <summary>
 		/// Destroys every object, kept ones included, so that a new game starts from nothing.
 		/// </summary>
 		public static void Reset()

@@ -1,0 +1,179 @@
+// Stands in for the Unity scene files: builds each scene by name with only the objects that the
+// scripts reference, joined as the scripts expect, and fills the Database's inspector tables. Art and
+// music are blank placeholders that carry only a name.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Scenes
+{
+	public static void Register()
+	{
+		Host.RegisterScene("Boot", BootScene);
+		Host.RegisterScene("Title", TitleScene);
+		Host.RegisterScene("Opening", OpeningScene);
+		Host.RegisterScene("Main", MainScene);
+	}
+
+	static GameObject Make(string name, GameObject parent)
+	{
+		GameObject obj = new GameObject(name);
+		if (parent != null)
+			obj.transform.SetParent(parent.transform, false);
+		return obj;
+	}
+
+	static Text MakeText(string name, GameObject parent)
+	{
+		return Make(name, parent).AddComponent<Text>();
+	}
+
+	static GameObject Canvas()
+	{
+		GameObject canvas = Make("Canvas", null);
+		canvas.tag = "Canvas";
+		return canvas;
+	}
+
+	static AudioClip Clip(string name)
+	{
+		return new AudioClip { name = name };
+	}
+
+	static Sprite Blank(string name)
+	{
+		return new Sprite { name = name };
+	}
+
+	static T Menu<T>(string name, GameObject parent, GameObject optionObject, params string[] labels) where T : ListMenu, new()
+	{
+		T menu = Make(name, parent).AddComponent<T>();
+		menu.optionObject = optionObject;
+		menu.Options = new List<string>(labels);
+		return menu;
+	}
+
+	static GameObject Prefab(Component component)
+	{
+		return Host.Prefab(component.gameObject);
+	}
+
+	/// <summary>
+	/// The plain option: a Button with a SimpleOption whose textObject is a child Text.
+	/// </summary>
+	static GameObject OptionPrefab()
+	{
+		GameObject option = Make("Option", null);
+		option.AddComponent<Button>();
+		option.AddComponent<SimpleOption>().textObject = MakeText("Label", option).gameObject;
+		return Host.Prefab(option);
+	}
+
+	static void BootScene()
+	{
+		GameObject boot = Make("Boot", null);
+		boot.AddComponent<GameC>();
+		boot.AddComponent<Data>();
+		FillDatabase(boot.AddComponent<Database>());
+		boot.AddComponent<AudioSource>();
+		BGManager bgm = boot.AddComponent<BGManager>();
+		bgm.autoPlay = true;
+		bgm.Fade = 1.0f;
+		boot.AddComponent<InputC>();
+		boot.AddComponent<StartC>();
+	}
+
+	static void FillDatabase(Database db)
+	{
+		db.trends = new List<string> { "Honey", "Perfume", "Vinegar", "Scented Water", "Mud Baths", "Candy", "Cocao", "Vegetables", "Meat", "Alcohol" };
+		db.potionAttributes = new List<string> { "Poison", "Narcotic", "Aphrodisiac", "Bliss", "Relaxing", "Respiratory", "Clarity", "Cleansing" };
+		db.potionParams = new List<string>();
+		db.cityParams = new List<string>();
+		db.ingredients = new List<d_Ingredient>
+		{
+			Ingredient("Rose Petal", 3, 10, 1, 4, 2, 4, 1),
+			Ingredient("Nightshade", 6, 30, 5, 1, 0, 1, 2),
+			Ingredient("Honeycomb", 2, 8, 0, 4, 1, 2, 3),
+			Ingredient("Mandrake Root", 7, 40, 3, 2, 4, 0, 2),
+			Ingredient("Mint Leaf", 2, 6, 0, 2, 1, 5, 1),
+			Ingredient("Sulphur", 5, 25, 4, 0, 3, 0, 4),
+			Ingredient("Lavender", 3, 12, 0, 5, 0, 4, 2),
+			Ingredient("Toadstool", 4, 15, 4, 1, 5, 1, 0),
+			Ingredient("Sea Salt", 1, 5, 1, 0, 2, 3, 5),
+			Ingredient("Dragon Pepper", 8, 60, 2, 1, 5, 0, 3),
+			Ingredient("Moonflower", 9, 80, 1, 3, 3, 3, 3),
+			Ingredient("Willow Bark", 4, 20, 0, 3, 0, 5, 2),
+		};
+		db.ingredientIcons = new List<Sprite>();
+		foreach (d_Ingredient ingredient in db.ingredients)
+			db.ingredientIcons.Add(Blank("icon " + ingredient.name));
+		db.months = new List<string> { "January", "February", "March", "April", "May", "June", "July", "August", "September", "October", "November", "December" };
+		db.weeks = new List<string> { "Week 1", "Week 2", "Week 3", "Week 4" };
+		db.endings = new List<string>
+		{
+			"The city thrives on your remedies. Its people live long and well, and they remember the shop.",
+			"Your love potions sour a quiet city. Few couples are left, and the shop closes unmourned.",
+			"Your love potions fill the city with weddings. The shop closes to the sound of bells.",
+			"The city sleeps in a narcotic haze. Nobody notices when the shop's door stays shut.",
+			"Poison was your best seller. The guard comes for you the day the shop closes.",
+			"Your clarity tonics sharpen the city. Its scholars name a street after the shop.",
+			"The city has never been so happy. You close the shop with a full heart.",
+			"The city bustles as never before. Your old shop becomes a busy inn.",
+			"You close the shop and retire quietly. Life in the city goes on.",
+			"Your debts follow you out of the city. The shop is sold to pay them.",
+			"Once more you close the shop and retire. The city hardly notices.",
+			"The city is dead. No one is left to buy a potion, or to sell one to.",
+		};
+		db.endingTints = new List<Color>
+		{
+			new Color(0.6f, 1, 0.6f), new Color(0.5f, 0.4f, 0.6f), new Color(1, 0.7f, 0.8f), new Color(0.6f, 0.5f, 0.8f),
+			new Color(0.4f, 0.8f, 0.3f), new Color(0.7f, 0.9f, 1), new Color(1, 0.9f, 0.5f), new Color(1, 0.8f, 0.6f),
+			Color.white, new Color(0.6f, 0.6f, 0.6f), Color.white, new Color(0.3f, 0.3f, 0.3f),
+		};
+	}
+
+	static d_Ingredient Ingredient(string name, int mana, int cost, params int[] values)
+	{
+		return new d_Ingredient { name = name, mana = mana, cost = cost, values = new List<int>(values) };
+	}
+
+	static void TitleScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject option = OptionPrefab();
+		Image logo = Make("Logo", canvas).AddComponent<Image>();
+		ImageAnimator animator = logo.gameObject.AddComponent<ImageAnimator>();
+		animator.frames = new List<Sprite> { Blank("logo 1"), Blank("logo 2"), Blank("logo 3") };
+		animator.image = logo;
+		animator.timePerFrame = 0.5f;
+		logo.sprite = animator.frames[0];
+		TitleSceneC scene = Make("Scene", null).AddComponent<TitleSceneC>();
+		scene.titleMenu = Menu<mStandard>("TitleMenu", canvas, option, "New Game", "Continue", "Quit").gameObject;
+		scene.newGameConfirm = Prefab(Menu<mStandard>("NewGameConfirm", null, option, "Yes", "No"));
+		scene.bgm = Clip("title");
+	}
+
+	static void OpeningScene()
+	{
+		GameObject canvas = Canvas();
+		Make("Scene", null).AddComponent<OpeningSceneC>().bgm = Clip("opening");
+		Text text = MakeText("Opening", canvas);
+		MessageDisplay message = text.gameObject.AddComponent<MessageDisplay>();
+		message.text = text;
+		message.timePerLetter = 0.04f;
+		message.countdown = 2.0f;
+		message.message = "Your aunt has left you her potion shop.\nBuy ingredients, brew recipes and sell them,\nand mind what your potions do to the city.";
+	}
+
+	static void MainScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject option = OptionPrefab();
+		MainSceneC scene = Make("Scene", null).AddComponent<MainSceneC>();
+		Menu<mStandard>("MainMenu", canvas, option, "City", "Ingredients", "Recipes", "Sell Potions", "Close Shop", "System");
+		scene.systemMenu = Prefab(Menu<mStandard>("SystemMenu", null, option, "Save", "To Title", "Quit", "Back"));
+		scene.closeShopMenu = Prefab(Menu<mStandard>("CloseShopMenu", null, option, "Yes, Close Shop", "No, Not Yet"));
+		scene.bgm = Clip("main");
+		MakeText("Calendar", canvas).gameObject.AddComponent<DisplayYear>();
+	}
+}
