@@ -13,6 +13,9 @@ static class Scenes
 		Host.RegisterScene("Title", TitleScene);
 		Host.RegisterScene("Opening", OpeningScene);
 		Host.RegisterScene("Main", MainScene);
+		Host.RegisterScene("City", CityScene);
+		Host.RegisterScene("Ingredients", IngredientsScene);
+		Host.RegisterScene("Recipe", RecipeScene);
 	}
 
 	static GameObject Make(string name, GameObject parent)
@@ -175,5 +178,117 @@ static class Scenes
 		scene.closeShopMenu = Prefab(Menu<mStandard>("CloseShopMenu", null, option, "Yes, Close Shop", "No, Not Yet"));
 		scene.bgm = Clip("main");
 		MakeText("Calendar", canvas).gameObject.AddComponent<DisplayYear>();
+	}
+
+	static void CityScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject option = OptionPrefab();
+		CityC scene = Make("Scene", null).AddComponent<CityC>();
+		scene.bgm = Clip("city");
+		scene.clueMenu = Menu<mStandard>("ClueMenu", canvas, option, "Ask around (200G)", "Investigator (400G)", "Social Life (900G)", "Back");
+		CityData data = Make("CityData", canvas).AddComponent<CityData>();
+		data.v0 = MakeText("v0", data.gameObject);
+		data.v1 = MakeText("v1", data.gameObject);
+		data.v2 = MakeText("v2", data.gameObject);
+		data.v3 = MakeText("v3", data.gameObject);
+		data.v4 = MakeText("v4", data.gameObject);
+		data.d0 = Colored(MakeText("d0", data.gameObject));
+		data.d1 = Colored(MakeText("d1", data.gameObject));
+		data.d2 = Colored(MakeText("d2", data.gameObject));
+		data.d3 = Colored(MakeText("d3", data.gameObject));
+		data.d4 = Colored(MakeText("d4", data.gameObject));
+		data.d20 = Colored(MakeText("d20", data.gameObject));
+		data.d21 = Colored(MakeText("d21", data.gameObject));
+		data.d22 = Colored(MakeText("d22", data.gameObject));
+		data.d23 = Colored(MakeText("d23", data.gameObject));
+		data.d24 = Colored(MakeText("d24", data.gameObject));
+		MakeText("Trends", canvas).gameObject.AddComponent<DisplayTrends>();
+		MakeText("Calendar", canvas).gameObject.AddComponent<DisplayYear>();
+	}
+
+	static Text Colored(Text text)
+	{
+		text.gameObject.AddComponent<ColorNumber>();
+		return text;
+	}
+
+	static void IngredientsScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject ingredientOption = Make("IngredientOption", null);
+		ingredientOption.AddComponent<Button>();
+		IngredientOption shown = ingredientOption.AddComponent<IngredientOption>();
+		shown.textObject = MakeText("Label", ingredientOption).gameObject;
+		shown.iconObject = Make("Icon", ingredientOption).AddComponent<Image>().gameObject;
+		shown.toggleObject = Make("Bought", ingredientOption).AddComponent<Toggle>().gameObject;
+		Host.Prefab(ingredientOption);
+
+		IngredientsC scene = Make("Scene", null).AddComponent<IngredientsC>();
+		scene.bgm = Clip("shop");
+		mIngredient menu = Menu<mIngredient>("IngredientMenu", canvas, ingredientOption);
+		menu.doneOptionObject = OptionPrefab();
+		scene.ingredients = menu;
+		IngredientData data = Make("IngredientData", canvas).AddComponent<IngredientData>();
+		data.ingredients = menu;
+		data.values = MakeText("Values", data.gameObject);
+		scene.totalCostText = MakeText("TotalCost", canvas);
+	}
+
+	static void RecipeScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject option = OptionPrefab();
+		RecipeC scene = Make("Scene", null).AddComponent<RecipeC>();
+		scene.bgm = Clip("workshop");
+		Menu<mStandard>("RecipeMenu", canvas, option, "Choose Recipe", "Add Ingredients", "Add Attributes", "Clear Attributes", "Clear Recipe", "Back");
+		scene.recipeList = Prefab(Menu<mStandard>("RecipeList", null, option, "Recipe 1", "Recipe 2", "Recipe 3", "Recipe 4", "Recipe 5", "Done"));
+
+		GameObject addOption = Make("AddOption", null);
+		addOption.AddComponent<Button>();
+		IngredientAddOption added = addOption.AddComponent<IngredientAddOption>();
+		added.textObject = MakeText("Label", addOption).gameObject;
+		added.iconObject = Make("Icon", addOption).AddComponent<Image>().gameObject;
+		Host.Prefab(addOption);
+		mAddIngredient addList = Menu<mAddIngredient>("AddIngredientList", null, addOption);
+		addList.doneOptionObject = option;
+		scene.addIngredientList = Prefab(addList);
+
+		scene.attributeList = Prefab(Menu<mStandard>("AttributeList", null, option, "Poison", "Narcotic", "Aphrodisiac", "Bliss", "Relaxing", "Respiratory", "Clarity", "Cleansing", "Done"));
+		scene.ingredientInfo = MakeText("IngredientInfo", canvas).gameObject;
+		scene.ingredientInfo.AddComponent<DisplayIngredientInfo>();
+		scene.ingredientInfo.SetActive(false);
+		RecipeDisplay<RecipeBuild>(canvas);
+		MakeText("RecipeSlot", canvas).gameObject.AddComponent<DisplayRecipeSlot>();
+	}
+
+	/// <summary>
+	/// RecipeBuild or RecipeReview, which share their fields: containers for the recipe's ingredients
+	/// and attributes, the stats and cost Texts, and the two small option prefabs.
+	/// </summary>
+	static void RecipeDisplay<T>(GameObject canvas) where T : MonoBehaviour, new()
+	{
+		GameObject ingredientObject = Make("SmallIngredient", null);
+		IngredientOptionSmall small = ingredientObject.AddComponent<IngredientOptionSmall>();
+		small.textObject = MakeText("Ingredient", ingredientObject).gameObject;
+		small.iconObject = Make("Icon", ingredientObject).AddComponent<Image>().gameObject;
+		Host.Prefab(ingredientObject);
+
+		GameObject attributeObject = Make("SmallAttribute", null);
+		AttributeOption attribute = attributeObject.AddComponent<AttributeOption>();
+		attribute.textObject = MakeText("Attribute", attributeObject).gameObject;
+		Image icon = Make("Icon", attributeObject).AddComponent<Image>();
+		icon.sprite = Blank("attribute");
+		attribute.iconObject = icon.gameObject;
+		Host.Prefab(attributeObject);
+
+		GameObject display = Make(typeof(T).Name, canvas);
+		dynamic fields = display.AddComponent<T>();
+		fields.ingredients = Make("Ingredients", display);
+		fields.attributes = Make("Attributes", display);
+		fields.stats = MakeText("Stats", display).gameObject;
+		fields.cost = MakeText("Cost", display).gameObject;
+		fields.ingredientObject = ingredientObject;
+		fields.attributeObject = attributeObject;
 	}
 }

@@ -96,9 +96,7 @@ public class RecipeC : SceneC {
 
 		if (choice == "Clear Recipe") {
 
-			// This clears recipeSlot while GetRecipe reads lastRecipeSlot; the two are not tied
-			// together in this code.
-			GameC.gc.registry.recipes [recipeSlot] = new d_Recipe ();
+			GameC.gc.registry.recipes [GameC.gc.registry.lastRecipeSlot] = new d_Recipe ();
 			GetRecipe ().Init ();
 
 		}
