@@ -16,6 +16,8 @@ static class Scenes
 		Host.RegisterScene("City", CityScene);
 		Host.RegisterScene("Ingredients", IngredientsScene);
 		Host.RegisterScene("Recipe", RecipeScene);
+		Host.RegisterScene("Sales", SalesScene);
+		Host.RegisterScene("Ending", EndingScene);
 	}
 
 	static GameObject Make(string name, GameObject parent)
@@ -242,7 +244,7 @@ static class Scenes
 		RecipeC scene = Make("Scene", null).AddComponent<RecipeC>();
 		scene.bgm = Clip("workshop");
 		Menu<mStandard>("RecipeMenu", canvas, option, "Choose Recipe", "Add Ingredients", "Add Attributes", "Clear Attributes", "Clear Recipe", "Back");
-		scene.recipeList = Prefab(Menu<mStandard>("RecipeList", null, option, "Recipe 1", "Recipe 2", "Recipe 3", "Recipe 4", "Recipe 5", "Done"));
+		scene.recipeList = RecipeList(option);
 
 		GameObject addOption = Make("AddOption", null);
 		addOption.AddComponent<Button>();
@@ -260,6 +262,11 @@ static class Scenes
 		scene.ingredientInfo.SetActive(false);
 		RecipeDisplay<RecipeBuild>(canvas);
 		MakeText("RecipeSlot", canvas).gameObject.AddComponent<DisplayRecipeSlot>();
+	}
+
+	static GameObject RecipeList(GameObject option)
+	{
+		return Prefab(Menu<mStandard>("RecipeList", null, option, "Recipe 1", "Recipe 2", "Recipe 3", "Recipe 4", "Recipe 5", "Done"));
 	}
 
 	/// <summary>
@@ -290,5 +297,53 @@ static class Scenes
 		fields.cost = MakeText("Cost", display).gameObject;
 		fields.ingredientObject = ingredientObject;
 		fields.attributeObject = attributeObject;
+	}
+
+	static void SalesScene()
+	{
+		GameObject canvas = Canvas();
+		GameObject option = OptionPrefab();
+		SalesC scene = Make("Scene", null).AddComponent<SalesC>();
+		scene.bgm = Clip("market");
+		scene.bgmRun = Clip("selling");
+		scene.timePerWeek = 0.5f;
+		scene.finalPause = 3.0f;
+		scene.salesMenu = Menu<mStandard>("SalesMenu", canvas, option, "Choose Recipe", "Profit Margin", "Start Selling", "Back");
+		scene.recipeList = RecipeList(option);
+		scene.profitMargin = Prefab(Menu<mStandard>("ProfitMargin", null, option, "Cost +5%", "Cost +10%", "Cost +20%", "Cost +30%", "Cost +40%", "Cost +50%", "Cost +60%"));
+
+		GameObject sales = Make("SalesRun", null);
+		sales.AddComponent<mWaitForInput>().optionObject = option;
+		SalesData data = sales.AddComponent<SalesData>();
+		data.month = MakeText("Month", sales);
+		data.sold = MakeText("Sold", sales);
+		data.costs = MakeText("Costs", sales);
+		data.profits = MakeText("Profits", sales);
+		data.v0 = Colored(MakeText("v0", sales));
+		data.v1 = Colored(MakeText("v1", sales));
+		data.v2 = Colored(MakeText("v2", sales));
+		data.v3 = Colored(MakeText("v3", sales));
+		data.v4 = Colored(MakeText("v4", sales));
+		scene.sales = Host.Prefab(sales);
+
+		RecipeDisplay<RecipeReview>(canvas);
+		MakeText("RecipeForSale", canvas).gameObject.AddComponent<DisplayRecipeForSale>();
+	}
+
+	static void EndingScene()
+	{
+		GameObject canvas = Canvas();
+		Make("Scene", null).AddComponent<EndingC>().bgm = Clip("ending");
+		Image image = Make("EndingImage", canvas).AddComponent<Image>();
+		image.sprite = Blank("ending");
+		Text text = MakeText("Ending", canvas);
+		MessageDisplay message = text.gameObject.AddComponent<MessageDisplay>();
+		message.text = text;
+		message.message = "";
+		message.timePerLetter = 0.04f;
+		message.countdown = 3.0f;
+		ChooseEndingText choose = text.gameObject.AddComponent<ChooseEndingText>();
+		choose.endingText = text;
+		choose.endingImage = image;
 	}
 }
