@@ -36,11 +36,6 @@ namespace UnityEngine
 			get { return parent == null ? this : parent.root; }
 		}
 
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
 		public void SetParent(Transform newParent, bool worldPositionStays)
 		{
 			bool wasInScene = gameObject.inScene;

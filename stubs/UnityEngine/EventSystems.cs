@@ -22,11 +22,8 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData
 	{
-		public EventSystem currentInputModule;
-
 		public BaseEventData(EventSystem eventSystem)
 		{
-			currentInputModule = eventSystem;
 		}
 	}
 

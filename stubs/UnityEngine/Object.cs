@@ -61,7 +61,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (field.IsNotSerialized)
+					if (field.IsDefined(typeof(NonSerializedAttribute), false))
 						continue;
 					field.SetValue(copy, CopyValue(field.GetValue(source), map));
 				}
