@@ -31,7 +31,7 @@ public class ConsolePlayer
 		Host.Reset();
 		Scenes.Register();
 		SceneManager.LoadScene("Boot");
-		Run(15, none, none);
+		Run(15, none);
 	}
 
 	/// <summary>
@@ -61,7 +61,7 @@ public class ConsolePlayer
 			if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds) || seconds < 0)
 				return "wait and hold take a number of seconds";
 			string[] held = word == "hold" ? new[] { "Confirm" } : none;
-			Run((int)Math.Round(seconds / FrameTime), held, none);
+			Run((int)Math.Round(seconds / FrameTime), held);
 			Host.SetInput(none, none, held, false, false);
 			Host.Frame(FrameTime);
 			break;
@@ -80,15 +80,15 @@ public class ConsolePlayer
 		default:
 			return "unknown command: " + command.Trim();
 		}
-		Run(SettleFrames, none, none);
+		Run(SettleFrames, none);
 		return Screen();
 	}
 
-	void Run(int frames, string[] held, string[] released)
+	void Run(int frames, string[] held)
 	{
 		for (int i = 0; i < frames && !Host.quitCalled; i++)
 		{
-			Host.SetInput(none, held, released, false, false);
+			Host.SetInput(none, held, none, false, false);
 			Host.Frame(FrameTime);
 		}
 	}
