@@ -37,7 +37,7 @@ namespace UnityEngine
 			transform = new Transform();
 			Attach(transform);
 			if (root)
-				Host.AddRoot(this);
+				Host.roots.Add(this);
 		}
 
 		internal void Attach(Component component)

@@ -134,11 +134,6 @@ namespace UnityEngine
 				Wake(root);
 		}
 
-		internal static void AddRoot(GameObject gameObject)
-		{
-			roots.Add(gameObject);
-		}
-
 		/// <summary>
 		/// Awakes every component of an active object in the scene that has not woken yet, and queues
 		/// its Start; a prefab, an inactive object or a scene still being built waits.

@@ -30,7 +30,7 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			copy.transform.SetParent(parent, false);
 			if (parent == null)
-				Host.AddRoot(copy);
+				Host.roots.Add(copy);
 			Host.Wake(copy);
 			return (T)map[original];
 		}
