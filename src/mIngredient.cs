@@ -31,9 +31,7 @@ public class mIngredient : ListMenu {
         obj = Instantiate(doneOptionObject) as GameObject;
         obj.GetComponent<SimpleOption>().SetOwner(this.gameObject);
         obj.GetComponent<SimpleOption>().SetText("Cancel");
-        // Both trailing entries report position 12, so hovering Cancel sets the same index as
-        // Accept and Pay.
-        obj.GetComponent<SimpleOption>().SetPosition(12);
+        obj.GetComponent<SimpleOption>().SetPosition(13);
         obj.transform.SetParent(this.gameObject.transform, false);
         options.Add(obj);
     }

@@ -48,6 +48,10 @@ public class ShopTests : PlayerTest
 	public void TheIngredientShopChargesFiveOfEachToggledIngredient()
 	{
 		NewGame ();
+		Assert.StartsWith ("== Main ==", Do ("click Ingredients", "click Sea Salt", "point Cancel", "confirm"));
+		Assert.Equal (2000, Registry.money);
+		Assert.Equal (new List<int> { 0, 2 }, Registry.ingredients);
+
 		string shop = Do ("click Ingredients", "click Rose Petal", "click Honeycomb", "click Nightshade", "click Sulphur");
 		Assert.Contains ("  Nightshade [on]\n", shop);
 		Assert.Contains ("  Honeycomb [off]\n", shop);
