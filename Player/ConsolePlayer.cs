@@ -30,6 +30,7 @@ public class ConsolePlayer
 	{
 		Host.Reset();
 		Scenes.Register();
+		Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create);
 		SceneManager.LoadScene("Boot");
 		Run(15, none);
 	}

@@ -12,7 +12,6 @@ public abstract class PlayerTest : IDisposable
 
 	protected PlayerTest()
 	{
-		Directory.CreateDirectory (saveHome);
 		Environment.SetEnvironmentVariable ("XDG_CONFIG_HOME", saveHome);
 		player = new ConsolePlayer ();
 	}
@@ -33,7 +32,7 @@ public abstract class PlayerTest : IDisposable
 
 	protected string SaveFile
 	{
-		get { return Path.Combine (saveHome, "Draught", "Saves", "Save.sav"); }
+		get { return Path.Combine (saveHome, Data.data.gameDir, Data.data.saveDir, "Save.sav"); }
 	}
 
 	public void Dispose()
