@@ -80,8 +80,10 @@ public class Data : MonoBehaviour
 			return false;
 		}
 		
-		bf.Serialize (file, GameC.gc.registry);
-		file.Close ();
+		using (file)
+		{
+			bf.Serialize (file, GameC.gc.registry);
+		}
 		return true;
 	}
 	public void PerformLoad(string index)
@@ -89,9 +91,10 @@ public class Data : MonoBehaviour
 		if (File.Exists (GetSaveDir() + index + ".sav")) 
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
-			FileStream file = File.Open (GetSaveDir() + index + ".sav", FileMode.Open);
-			GameC.gc.registry = (d_Registry)bf.Deserialize (file);
-			file.Close ();
+			using (FileStream file = File.Open (GetSaveDir() + index + ".sav", FileMode.Open))
+			{
+				GameC.gc.registry = (d_Registry)bf.Deserialize (file);
+			}
 		}
 	}
 }
