@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 public class Data : MonoBehaviour
@@ -91,10 +92,27 @@ public class Data : MonoBehaviour
 		if (File.Exists (GetSaveDir() + index + ".sav")) 
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
+			bf.Binder = new SaveBinder ();
 			using (FileStream file = File.Open (GetSaveDir() + index + ".sav", FileMode.Open))
 			{
 				GameC.gc.registry = (d_Registry)bf.Deserialize (file);
 			}
 		}
+	}
+}
+
+/// <summary>
+/// Lets a save build only the registry and the types it holds; any other type in the file is refused.
+/// </summary>
+public class SaveBinder : SerializationBinder
+{
+	static readonly Type[] saveTypes = { typeof(d_Registry), typeof(d_City), typeof(d_Recipe), typeof(List<int>), typeof(List<string>), typeof(List<d_City>), typeof(List<d_Recipe>) };
+
+	public override Type BindToType(string assemblyName, string typeName)
+	{
+		Type type = Type.GetType (typeName + ", " + assemblyName);
+		if (Array.IndexOf (saveTypes, type) < 0)
+			throw new SerializationException ("A save may not hold " + typeName);
+		return type;
 	}
 }

@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -56,6 +60,11 @@ public class StartTests : PlayerTest
 
 		Assert.StartsWith ("== Main ==", Do ("confirm"));
 		Assert.Equal (1234, GameC.gc.registry.money);
+
+		// A save that holds any type besides the registry's is refused.
+		using (FileStream file = File.Create (SaveFile))
+			new BinaryFormatter ().Serialize (file, new Dictionary<string, string> ());
+		Assert.Throws<SerializationException> (() => Do ("click System", "click To Title", "click Continue"));
 	}
 
 	[Fact]
