@@ -31,8 +31,7 @@ public class SalesData : MonoBehaviour {
 
 		this.costs.text = costs + "G";
 
-		// This is revenue before costs, although it is labelled profits.
-		float profits = Mathf.Round (GameC.gc.registry.sellingRecipe ().Cost () * (100 + GameC.gc.registry.profitMargin) / 100 * GameC.gc.registry.potionsSold);
+		float profits = Mathf.Round (GameC.gc.registry.sellingRecipe ().Cost () * (100 + GameC.gc.registry.profitMargin) / 100 * GameC.gc.registry.potionsSold) - costs;
 
 		this.profits.text = profits + "G";
 
