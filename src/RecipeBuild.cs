@@ -70,10 +70,9 @@ public class RecipeBuild : MonoBehaviour {
                 opt.GetComponent<AttributeOption>().SetPosition(i);
             }
 
-            // The attribute copy goes into lIngredients while lAttributes stays empty.
-            lIngredients.Clear();
+            lAttributes.Clear();
             for (int i = 0; i < lhs.Count; i++)
-                lIngredients.Add(lhs[i]);
+                lAttributes.Add(lhs[i]);
         }
 
         string str = string.Empty;

@@ -66,10 +66,9 @@ public class RecipeReview : MonoBehaviour {
                 opt.GetComponent<AttributeOption>().SetPosition(i);
             }
 
-            // Attributes are copied into lIngredients; lAttributes is never filled.
-            lIngredients.Clear();
+            lAttributes.Clear();
             for (int i = 0; i < lhs.Count; i++)
-                lIngredients.Add(lhs[i]);
+                lAttributes.Add(lhs[i]);
         }
 
         string str = string.Empty;
