@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-using toggle = UnityEngine.UI.Toggle;
-
 public class IngredientAddOption : MonoBehaviour, IPointerEnterHandler, ISelectHandler
 {
 	public GameObject listOwner;

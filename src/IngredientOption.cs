@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-using toggle = UnityEngine.UI.Toggle;
-
 public class IngredientOption : MonoBehaviour, IPointerEnterHandler
 {
 	public GameObject listOwner;
@@ -28,7 +26,7 @@ public class IngredientOption : MonoBehaviour, IPointerEnterHandler
 		textObject.GetComponent<Text>().text = Database.db.ingredients[iid].name;
 		if (GameC.gc.registry.ingredients.Contains (iid)) 
 		{
-			toggleObject.GetComponent<toggle> ().isOn = true;
+			toggleObject.GetComponent<Toggle> ().isOn = true;
 		}
 	}
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-using toggle = UnityEngine.UI.Toggle;
-
 public class IngredientOptionSmall : MonoBehaviour
 {
 	public GameObject listOwner;
