@@ -67,6 +67,6 @@ public class ChooseEndingText : MonoBehaviour
 	}
 	float GetRate(int id)
 	{
-		return (float)GameC.gc.registry.attributesSold [id] / (float)GameC.gc.registry.totalPotionsSold;
+		return (float)GameC.gc.registry.attributesSold [id] / GameC.gc.registry.totalPotionsSold;
 	}
 }

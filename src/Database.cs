@@ -86,7 +86,7 @@ public class d_Ingredient
     {
         List<int> vals = new List<int>();
         for (int i = 0; i < values.Count; i++)
-            vals.Add((int)((float)values[i] / 5.0f * 100));
+            vals.Add((int)(values[i] / 5.0f * 100));
 
         return vals;
     }
@@ -159,11 +159,11 @@ public class d_Recipe
         values.Add(0);
         for (int i = 0; i < ingredients.Count; i++)
         {
-            values[0] += (int)((float)Database.db.ingredients[ingredients[i]].values[0] / 5.0f * 100);
-            values[1] += (int)((float)Database.db.ingredients[ingredients[i]].values[1] / 5.0f * 100);
-            values[2] += (int)((float)Database.db.ingredients[ingredients[i]].values[2] / 5.0f * 100);
-            values[3] += (int)((float)Database.db.ingredients[ingredients[i]].values[3] / 5.0f * 100);
-            values[4] += (int)((float)Database.db.ingredients[ingredients[i]].values[4] / 5.0f * 100);
+            values[0] += (int)(Database.db.ingredients[ingredients[i]].values[0] / 5.0f * 100);
+            values[1] += (int)(Database.db.ingredients[ingredients[i]].values[1] / 5.0f * 100);
+            values[2] += (int)(Database.db.ingredients[ingredients[i]].values[2] / 5.0f * 100);
+            values[3] += (int)(Database.db.ingredients[ingredients[i]].values[3] / 5.0f * 100);
+            values[4] += (int)(Database.db.ingredients[ingredients[i]].values[4] / 5.0f * 100);
         }
         if (ingredients.Count > 0)
         {

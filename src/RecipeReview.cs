@@ -39,7 +39,7 @@ public class RecipeReview : MonoBehaviour {
 
             for (int i = 0; i < lhs.Count; i++)
             {
-                GameObject opt = Instantiate(ingredientObject, ingredients.transform) as GameObject;
+                GameObject opt = Instantiate(ingredientObject, ingredients.transform);
                 opt.GetComponent<IngredientOptionSmall>().SetOwner(ingredients);
                 opt.GetComponent<IngredientOptionSmall>().SetIngredient(lhs[i]);
                 opt.GetComponent<IngredientOptionSmall>().SetPosition(i);
@@ -60,7 +60,7 @@ public class RecipeReview : MonoBehaviour {
 
             for (int i = 0; i < lhs.Count; i++)
             {
-                GameObject opt = Instantiate(attributeObject, attributes.transform) as GameObject;
+                GameObject opt = Instantiate(attributeObject, attributes.transform);
                 opt.GetComponent<AttributeOption>().SetOwner(attributes);
                 opt.GetComponent<AttributeOption>().SetAttribute(lhs[i]);
                 opt.GetComponent<AttributeOption>().SetPosition(i);

@@ -17,7 +17,7 @@ public class mAddIngredient : ListMenu {
         d_Registry reg = GameC.gc.registry;
         for (int i = 0; i < reg.ingredients.Count; i++)
         {
-            obj = Instantiate(optionObject) as GameObject;
+            obj = Instantiate(optionObject);
             obj.GetComponent<IngredientAddOption>().SetOwner(this.gameObject);
             obj.GetComponent<IngredientAddOption>().SetIngredient(reg.ingredients[i]);
             // The position is the index within the owned list, not the ingredient id, so hover
@@ -27,7 +27,7 @@ public class mAddIngredient : ListMenu {
             options.Add(obj);
         }
 
-        obj = Instantiate(doneOptionObject) as GameObject;
+        obj = Instantiate(doneOptionObject);
         obj.GetComponent<SimpleOption>().SetOwner(this.gameObject);
         obj.GetComponent<SimpleOption>().SetText("Done");
         // Done sits just after the last ingredient, so its index equals the ingredient count.

@@ -13,7 +13,7 @@ public class mIngredient : ListMenu {
         GameObject obj;
         for (int i = 0; i < 12; i++)
         {
-            obj = Instantiate(optionObject) as GameObject;
+            obj = Instantiate(optionObject);
             obj.GetComponent<IngredientOption>().SetOwner(this.gameObject);
             obj.GetComponent<IngredientOption>().SetIngredient(i);
             obj.GetComponent<IngredientOption>().SetPosition(i);
@@ -21,14 +21,14 @@ public class mIngredient : ListMenu {
             options.Add(obj);
         }
 
-        obj = Instantiate(doneOptionObject) as GameObject;
+        obj = Instantiate(doneOptionObject);
         obj.GetComponent<SimpleOption>().SetOwner(this.gameObject);
         obj.GetComponent<SimpleOption>().SetText("Accept and Pay");
         obj.GetComponent<SimpleOption>().SetPosition(12);
         obj.transform.SetParent(this.gameObject.transform, false);
         options.Add(obj);
 
-        obj = Instantiate(doneOptionObject) as GameObject;
+        obj = Instantiate(doneOptionObject);
         obj.GetComponent<SimpleOption>().SetOwner(this.gameObject);
         obj.GetComponent<SimpleOption>().SetText("Cancel");
         obj.GetComponent<SimpleOption>().SetPosition(13);

@@ -11,7 +11,7 @@ public class mStandard : ListMenu
         GameObject obj;
         foreach (string param in Options)
         {
-            obj = Instantiate(optionObject) as GameObject;
+            obj = Instantiate(optionObject);
             obj.GetComponent<SimpleOption>().SetOwner(this.gameObject);
             obj.GetComponent<SimpleOption>().SetText(param);
             // The position is read before the Add, so indices run 0, 1, 2 and so on in list order.

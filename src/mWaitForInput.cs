@@ -10,7 +10,7 @@ public class mWaitForInput : ListMenu {
 
     public override void CreateMenu()
     {
-        hidden = Instantiate(optionObject) as GameObject;
+        hidden = Instantiate(optionObject);
         hidden.GetComponent<SimpleOption>().SetOwner(this.gameObject);
         hidden.GetComponent<SimpleOption>().SetText("Close Hidden");
         hidden.GetComponent<SimpleOption>().SetPosition(0);
