@@ -267,7 +267,7 @@ public class d_Recipe
     /// </summary>
     public float TrendPopularity()
     {
-        List<int> lAttributes = GetValues();
+        List<int> values = GetValues();
         float pop = 0.0f;
 
         for (int i = 0; i < GameC.gc.registry.trends.Count; i++)
@@ -276,67 +276,67 @@ public class d_Recipe
             // trend with no branch contributes 0.
             if (GameC.gc.registry.trends[i] == "Honey")
             {
-                pop += 5 * lAttributes[1] / 100.0f;
-                pop += -10 * lAttributes[2] / 100.0f;
-                pop += 5 * lAttributes[4] / 100.0f;
+                pop += 5 * values[1] / 100.0f;
+                pop += -10 * values[2] / 100.0f;
+                pop += 5 * values[4] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Perfume")
             {
-                pop += 5 * lAttributes[1] / 100.0f;
-                pop += -5 * lAttributes[2] / 100.0f;
-                pop += 5 * lAttributes[3] / 100.0f;
-                pop += -5 * lAttributes[4] / 100.0f;
+                pop += 5 * values[1] / 100.0f;
+                pop += -5 * values[2] / 100.0f;
+                pop += 5 * values[3] / 100.0f;
+                pop += -5 * values[4] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Vinegar")
             {
-                pop += 5 * lAttributes[0] / 100.0f;
-                pop += 5 * lAttributes[2] / 100.0f;
-                pop += -5 * lAttributes[3] / 100.0f;
-                pop += -5 * lAttributes[4] / 100.0f;
+                pop += 5 * values[0] / 100.0f;
+                pop += 5 * values[2] / 100.0f;
+                pop += -5 * values[3] / 100.0f;
+                pop += -5 * values[4] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Scented Water")
             {
-                pop += -5 * lAttributes[0] / 100.0f;
-                pop += 5 * lAttributes[1] / 100.0f;
-                pop += 5 * lAttributes[3] / 100.0f;
-                pop += -5 * lAttributes[4] / 100.0f;
+                pop += -5 * values[0] / 100.0f;
+                pop += 5 * values[1] / 100.0f;
+                pop += 5 * values[3] / 100.0f;
+                pop += -5 * values[4] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Mud Baths")
             {
-                pop += 5 * lAttributes[0] / 100.0f;
-                pop += -10 * lAttributes[3] / 100.0f;
-                pop += 5 * lAttributes[4] / 100.0f;
+                pop += 5 * values[0] / 100.0f;
+                pop += -10 * values[3] / 100.0f;
+                pop += 5 * values[4] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Candy")
             {
-                pop += 10 * lAttributes[1] / 100.0f;
-                pop += -10 * lAttributes[2] / 100.0f;
+                pop += 10 * values[1] / 100.0f;
+                pop += -10 * values[2] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Cocao")
             {
-                pop += 5 * lAttributes[0] / 100.0f;
-                pop += -5 * lAttributes[1] / 100.0f;
-                pop += 5 * lAttributes[2] / 100.0f;
-                pop += -5 * lAttributes[3] / 100.0f;
+                pop += 5 * values[0] / 100.0f;
+                pop += -5 * values[1] / 100.0f;
+                pop += 5 * values[2] / 100.0f;
+                pop += -5 * values[3] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Vegetables")
             {
-                pop += -10 * lAttributes[1] / 100.0f;
-                pop += -5 * lAttributes[2] / 100.0f;
-                pop += 5 * lAttributes[3] / 100.0f;
+                pop += -10 * values[1] / 100.0f;
+                pop += -5 * values[2] / 100.0f;
+                pop += 5 * values[3] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Meat")
             {
-                pop += 5 * lAttributes[0] / 100.0f;
-                pop += -5 * lAttributes[1] / 100.0f;
-                pop += -5 * lAttributes[2] / 100.0f;
-                pop += 5 * lAttributes[3] / 100.0f;
+                pop += 5 * values[0] / 100.0f;
+                pop += -5 * values[1] / 100.0f;
+                pop += -5 * values[2] / 100.0f;
+                pop += 5 * values[3] / 100.0f;
             }
             if (GameC.gc.registry.trends[i] == "Alcohol")
             {
-                pop += 5 * lAttributes[0] / 100.0f;
-                pop += -10 * lAttributes[3] / 100.0f;
-                pop += 5 * lAttributes[4] / 100.0f;
+                pop += 5 * values[0] / 100.0f;
+                pop += -10 * values[3] / 100.0f;
+                pop += 5 * values[4] / 100.0f;
             }
         }
 
@@ -525,15 +525,15 @@ public class d_Registry
         // Set up trends
         knownTrends = 0;
         trends = new List<string>();
-        List<int> lgb = new List<int>();
+        List<int> chosen = new List<int>();
         for (int i = 0; i < 4; i++)
         {
             // Picks 4 distinct indices from 0 to 8; Database.trends needs at least 9 entries, and
             // a rejected draw is redrawn.
             int r = Random.Range(0, 9);
-            while (lgb.Contains(r))
+            while (chosen.Contains(r))
                 r = Random.Range(0, 9);
-            lgb.Add(r);
+            chosen.Add(r);
             trends.Add(Database.db.trends[r]);
         }
 
@@ -576,13 +576,13 @@ public class d_Registry
         // Set up trends
         knownTrends = 0;
         trends = new List<string>();
-        List<int> lgb = new List<int>();
+        List<int> chosen = new List<int>();
         for (int i = 0; i < 4; i++)
         {
             int r = Random.Range(0, 9);
-            while (lgb.Contains(r))
+            while (chosen.Contains(r))
                 r = Random.Range(0, 9);
-            lgb.Add(r);
+            chosen.Add(r);
             trends.Add(Database.db.trends[r]);
         }
     }

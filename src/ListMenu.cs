@@ -141,8 +141,8 @@ public class ListMenu : Menu
 	{
 		if (options.Count > index) 
 		{
-			PointerEventData efd = new PointerEventData (EventSystem.current);
-			ExecuteEvents.Execute (options [index], efd, ExecuteEvents.pointerClickHandler);
+			PointerEventData eventData = new PointerEventData (EventSystem.current);
+			ExecuteEvents.Execute (options [index], eventData, ExecuteEvents.pointerClickHandler);
 		}
 	}
 }

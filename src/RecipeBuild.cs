@@ -26,13 +26,13 @@ public class RecipeBuild : MonoBehaviour {
     }
 
 	void Update () {
-        List<int> lhs;
+        List<int> recipeList;
 
         // The check is by reference, and lIngredients is a separate list that only receives
         // copies, so it never equals the recipe's list and the icons are destroyed and rebuilt
         // every frame.
-        lhs = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].ingredients;
-        if (lhs != lIngredients)
+        recipeList = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].ingredients;
+        if (recipeList != lIngredients)
         {
             foreach (Transform child in ingredients.transform)
             {
@@ -41,46 +41,46 @@ public class RecipeBuild : MonoBehaviour {
                 Destroy(child.gameObject);
             }
 
-            for (int i = 0; i < lhs.Count; i++)
+            for (int i = 0; i < recipeList.Count; i++)
             {
                 GameObject opt = Instantiate(ingredientObject, ingredients.transform);
                 opt.GetComponent<IngredientOptionSmall>().SetOwner(ingredients);
-                opt.GetComponent<IngredientOptionSmall>().SetIngredient(lhs[i]);
+                opt.GetComponent<IngredientOptionSmall>().SetIngredient(recipeList[i]);
                 opt.GetComponent<IngredientOptionSmall>().SetPosition(i);
             }
 
             lIngredients.Clear();
-            for (int i = 0; i < lhs.Count; i++)
-                lIngredients.Add(lhs[i]);
+            for (int i = 0; i < recipeList.Count; i++)
+                lIngredients.Add(recipeList[i]);
         }
 
-        lhs = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].attributes;
-        if (lhs != lAttributes)
+        recipeList = GameC.gc.registry.recipes[GameC.gc.registry.lastRecipeSlot].attributes;
+        if (recipeList != lAttributes)
         {
             foreach (Transform child in attributes.transform)
             {
                 Destroy(child.gameObject);
             }
 
-            for (int i = 0; i < lhs.Count; i++)
+            for (int i = 0; i < recipeList.Count; i++)
             {
                 GameObject opt = Instantiate(attributeObject, attributes.transform);
                 opt.GetComponent<AttributeOption>().SetOwner(attributes);
-                opt.GetComponent<AttributeOption>().SetAttribute(lhs[i]);
+                opt.GetComponent<AttributeOption>().SetAttribute(recipeList[i]);
                 opt.GetComponent<AttributeOption>().SetPosition(i);
             }
 
             lAttributes.Clear();
-            for (int i = 0; i < lhs.Count; i++)
-                lAttributes.Add(lhs[i]);
+            for (int i = 0; i < recipeList.Count; i++)
+                lAttributes.Add(recipeList[i]);
         }
 
         string str = string.Empty;
         // One line per value from GetValues, then "left of total" mana, e.g. "60%" lines followed
         // by "2 of 4".
-        List<int> lst = GetRecipe().GetValues();
-        for (int i = 0; i < lst.Count; i++)
-            str += lst[i] + "%\n";
+        List<int> values = GetRecipe().GetValues();
+        for (int i = 0; i < values.Count; i++)
+            str += values[i] + "%\n";
 
         str += GetRecipe().ManaLeft() + " of " + GetRecipe().ManaTotal();
         stats.GetComponent<Text>().text = str;

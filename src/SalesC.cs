@@ -241,12 +241,12 @@ public class SalesC : SceneC {
 		float human = value / 750;
 
 		//Buyers visiting popular mages shop
-		float money = value * GameC.gc.registry.popularity / 1000;
+		float popular = value * GameC.gc.registry.popularity / 1000;
 
 		//Trend popularity
 		float trend = value * (GameC.gc.registry.trendPopularity / 200f);
 
-		Debug.Log (human + ", " + money + ", " + trend);
+		Debug.Log (human + ", " + popular + ", " + trend);
 
 		value = 0;
 
@@ -257,9 +257,9 @@ public class SalesC : SceneC {
 
 		}
 
-		if (money > 0) {
+		if (popular > 0) {
 		
-			value += money;
+			value += popular;
 		}
 
 		if (trend > 0) {
